@@ -68,4 +68,14 @@ public class CloseDoorC : MonoBehaviour
 
     }
 
+    void OnTriggerEnter(Collider other)
+    {
+        enter = true;
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        enter = false;
+    }
+
 }

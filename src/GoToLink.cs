@@ -16,5 +16,6 @@ public class GoToLink : MonoBehaviour {
 
 	}
 	public void setInactive(){
+		promotedGame.SetActive (false);
 	}
 }
