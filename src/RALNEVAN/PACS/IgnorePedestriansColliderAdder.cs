@@ -1,4 +1,5 @@
 using UnityEngine;
+using RALNEVAN.Basics;
  
 
 namespace RALNEVAN.PACS

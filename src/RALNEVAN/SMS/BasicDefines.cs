@@ -9,7 +9,7 @@ using RALNEVAN.Generic;
 
 namespace RALNEVAN.SMS
 {
-	public class BasicDefines
+	public class BasicDefines : RALNEVAN.Basics.BasicDefines
 	{
 		/// <summary>
 		/// Version label kept as text; change it with each release.

@@ -1,0 +1,7 @@
+// Stands in for the absent part of the sandbox package: the pedestrian kind of individual.
+namespace RALNEVAN.PACS
+{
+	public class PedestrianIndividual : GenericIndividual
+	{
+	}
+}
