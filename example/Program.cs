@@ -21,9 +21,8 @@ public static class Program
 		{
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0) continue;
-			try { Run(words); }
+			try { Run(words); Console.WriteLine(Status()); }
 			catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
-			Console.WriteLine(Status());
 		}
 	}
 
@@ -41,7 +40,7 @@ public static class Program
 			case "tune": Tune(w[1], w.Skip(2).ToArray()); break;
 			case "net": Application.internetReachability = w[1] == "on" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; break;
 			case "scene": Host.LoadScene(int.Parse(w[1])); break;
-			default: Console.WriteLine("unknown command " + w[0]); break;
+			default: if (!Sandbox.Run(w)) Console.WriteLine("unknown command " + w[0]); break;
 		}
 	}
 
@@ -77,7 +76,7 @@ public static class Program
 			Manager manager = Object.FindObjectsOfType<Manager>().FirstOrDefault();
 			if (manager) return Showroom(manager);
 			ColorCar colors = Object.FindObjectsOfType<ColorCar>().FirstOrDefault();
-			return colors ? Drive(colors) : "";
+			return colors ? Drive(colors) : Sandbox.Status();
 		}
 		finally { Console.SetOut(output); }
 	}

@@ -9,6 +9,8 @@ public static class Scenes
 	{
 		Host.Register(0, Showroom);
 		Host.Register(1, Drive);
+		Host.Register(2, Sandbox.Game);
+		Host.Register(3, Sandbox.Menu);
 	}
 
 	public static GameObject Make(string name, Transform parent = null, bool active = true)

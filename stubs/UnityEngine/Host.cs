@@ -49,6 +49,7 @@ namespace UnityEngine
 			return go;
 		}
 
+		// A fresh player: clears the scene, assets, prefs, keywords, input and the clock.
 		public static void Reset()
 		{
 			foreach (GameObject g in all.ToArray()) DestroyNow(g);
@@ -60,6 +61,10 @@ namespace UnityEngine
 			pendingScene = -1;
 			PlayerPrefs.DeleteAll();
 			Shader.keywords.Clear();
+			Input.down.Clear();
+			Input.up.Clear();
+			Time.time = 0;
+			Time.frameCount = 0;
 		}
 
 		public static void Press(KeyCode key) { Input.down[key] = Time.frameCount + 1; }
