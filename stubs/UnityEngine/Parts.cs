@@ -167,13 +167,13 @@ namespace UnityEngine
 		public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { path = path, readyFrame = Time.frameCount + 1 }; }
 	}
 
-	// A real HTTP GET; HttpClient honours http_proxy.
+	// A real HTTP GET; HttpClient honours http_proxy. Each request has its own client, which reads HttpClient.DefaultProxy as it is then.
 	public class WWW
 	{
-		static HttpClient client = new HttpClient();
 		Task<string> request;
 
-		public WWW(string url) { request = client.GetStringAsync(url); }
+		public WWW(string url) { request = Get(url); }
+		static async Task<string> Get(string url) { using (HttpClient client = new HttpClient()) return await client.GetStringAsync(url); }
 		public bool isDone { get { return request.IsCompleted; } }
 		public string error { get { return request.IsFaulted ? request.Exception.InnerException.Message : null; } }
 		public string text { get { return request.IsCompletedSuccessfully ? request.Result : ""; } }
