@@ -84,6 +84,7 @@ public static class Sandbox
 		Pedestrian("Pedestrian1", path.transform, new Vector3(5, 0, 5));
 		Pedestrian("Pedestrian2", path.transform, new Vector3(-5, 0, 5));
 		Pedestrian("Police1", path.transform, new Vector3(0, 0, 20)).gameObject.AddComponent<MiniMapIndicator>().indicatorTexture = new Sprite { name = "PoliceIcon" };
+		Pedestrian("Police2", path.transform, new Vector3(0, 0, 30));
 		Make("RendererSwitch").AddComponent<IndividualRendererHandler>().individualPathList.Add(path);
 
 		PoliceHandler police = Make("PoliceHandler").AddComponent<PoliceHandler>();
@@ -128,12 +129,16 @@ public static class Sandbox
 
 	static GameObject Find(string name) { return GameObject.Find(name); }
 
-	// Sandbox commands: button NAME, shoot [NAME], hit NAME, collide A B, enter NAME, leave NAME, move NAME X Y Z.
+	// Sandbox commands: button NAME (not while its on-screen button is hidden), shoot [NAME], hit NAME, collide A B, enter NAME, leave NAME,
+	// move/turn NAME X Y Z (position / Euler angles; NAME may hold spaces), enable NAME TYPE on|off, destroy NAME,
+	// message NAME METHOD [TEXT] (GameObject.SendMessage, as Unity calls private methods by name), parts PATH (an object's components).
 	public static bool Run(string[] w)
 	{
 		switch (w[0])
 		{
 			case "button":
+				Transform onScreen = Object.FindObjectsOfType<Transform>().Where(t => !t.parent).Select(t => RALNEVAN.Basics.BasicFunctions.GetTransformInChildsByName(t, w[1])).FirstOrDefault(t => t);
+				if (onScreen && !onScreen.gameObject.activeInHierarchy) { System.Console.WriteLine(w[1] + " is hidden"); return true; }
 				RALNEVANCrossPlatformInputManager.PressButton(w[1]);
 				Host.Frames(1);
 				RALNEVANCrossPlatformInputManager.ReleaseButton(w[1]);
@@ -148,31 +153,63 @@ public static class Sandbox
 				}
 				return true;
 			case "hit":
-				Find(w[1]).GetComponent<ManageableVehicleExtendedSpecialChild>().ReceiveHit(Vector3.zero, Vector3.forward, 10, 1, "example");
+				ManageableVehicleExtendedSpecialChild body = Find(w[1]).GetComponent<ManageableVehicleExtendedSpecialChild>();
+				if (body) body.ReceiveHit(Vector3.zero, Vector3.forward, 10, 1, "example");
+				else System.Console.WriteLine(w[1] + " hands no hit on");
 				return true;
+			case "parts": System.Console.WriteLine(Parts(w[1])); return true;
 			case "collide": Host.Collide(Find(w[1]).GetComponent<Collider>(), Find(w[2]).GetComponent<Collider>()); return true;
 			case "enter": case "leave": Find(w[1]).GetComponent<ManageableVehicle>().SetInsideVehicle(w[0] == "enter", "example"); return true;
-			case "move":
-				Find(w[1]).transform.position = new Vector3(float.Parse(w[2]), float.Parse(w[3]), float.Parse(w[4]));
+			case "move": case "turn":
+				Vector3 v = new Vector3(float.Parse(w[^3]), float.Parse(w[^2]), float.Parse(w[^1]));
+				Transform moved = Find(string.Join(" ", w[1..^3])).transform;
+				if (w[0] == "move") moved.position = v; else moved.rotation = Quaternion.Euler(v.x, v.y, v.z);
 				return true;
+			case "enable": Find(w[1]).GetComponentsInChildren<Behaviour>().First(b => b.GetType().Name == w[2]).enabled = w[3] == "on"; return true;
+			case "destroy": Object.Destroy(Find(w[1])); return true;
+			case "message": Find(w[1]).SendMessage(w[2], w.Length > 3 ? w[3] : null); return true;
 		}
 		return false;
 	}
+
+	// The components of the object at a path such as TrafficCar/Real/CarBody, inactive ones included.
+	static string Parts(string path)
+	{
+		Transform t = null;
+		foreach (string name in path.Split('/'))
+			t = t ? RALNEVAN.Basics.BasicFunctions.GetTransformInChildsByName(t, name) : Object.FindObjectsOfType<Transform>().Where(r => !r.parent).Select(r => r.name == name ? r : RALNEVAN.Basics.BasicFunctions.GetTransformInChildsByName(r, name)).FirstOrDefault(r => r);
+		return path + (t.gameObject.activeInHierarchy ? "" : " (inactive)") + ": " + string.Join(", ", t.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == t.gameObject && !(c is Transform)).Select(Part));
+	}
+
+	static string Part(Component c)
+	{
+		string name = c.GetType().Name;
+		if (c is Collider k) name += (k.isTrigger ? " trigger" : "") + (c is BoxCollider b ? " " + b.size : c is SphereCollider s ? " radius " + s.radius : "");
+		if (c is ManageableVehicle m) name += " traffic " + m.isATrafficVehicle + " runner " + m.probabilityToBeARunner;
+		if (c is EnemyKillerElement e) name += " allow " + e.globalAllow;
+		if (c is DecalAndParticleType d) name += " " + d.decalType + "/" + d.particleType;
+		if (c is ManageableVehicleExtendedSpecialChild h) name += " of " + (h.actualManageableVehicleExtended ? h.actualManageableVehicleExtended.name : "none");
+		return name;
+	}
+
+	static Vector3 Light() { Vector4 v = Find("Water").GetComponent<AdvancedWater_WaterBase>().sharedMaterial.GetVector("_WorldLightDir"); return new Vector3(v.x, v.y, v.z); }
 
 	public static string Status()
 	{
 		if (Object.FindObjectsOfType<SimpleMenuHandler>().Length > 0) return "sandbox menu";
 		if (!MainCharacter.Singleton) return "";
 		ConfigSaver.LoadIfNotExists();
-		string people = string.Join(",", IndividualHandler.GenericIndividualList.Where(i => i).Select(i => i.name + (i.GetIsDead() ? " dead" : i.GetFleeing() ? " fleeing" : i.GetAttacking() ? " attacking" : "")));
-		GameObject car = Object.FindObjectsOfType<CarTrafficVehicle>().Select(c => c.gameObject).FirstOrDefault();
-		Image icon = Object.FindObjectsOfType<MiniMapIndicator>().First().Indicator;
+		string people = string.Join(",", IndividualHandler.GenericIndividualList.Where(i => i).Select(i => i.name + (i.GetIsDead() ? " dead" : i.GetFleeing() ? " fleeing" : i.GetAttacking() ? " attacking" : "") + (i.GetComponent<Renderer>().enabled ? "" : " hidden")));
+		Transform car = Find("Traffic").transform.GetChild(0), barrel = Find("Barrel").transform;
+		Image icon = Object.FindObjectsOfType<MiniMapIndicator>().Select(i => i.Indicator).FirstOrDefault();
 		return "sandbox: cash " + ConfigSaver.Singleton.parameters.actualTotalCash + " shop " + GenericSceneConfiguration.SHOP_MODE
 			+ " weapon " + Find("ActualWeaponDescription").GetComponent<Text>().text.Split('\n')[0] + " buy " + (Find("ShopMenuBuyButton") != null)
 			+ " message '" + MainHUD.Singleton.GetBasicMessage() + "' life " + MainCharacter.Singleton.life + " people " + people
 			+ " stars " + Find("PoliceStarsBG").GetComponent<Image>().sprite + " pickups " + Object.FindObjectsOfType<CatchableItem>().Length
-			+ " traffic " + (car ? (car.GetComponent<GenericTrafficVehicle>().GetIsReal() ? "real" : "impostor") : "gone")
-			+ " barrel " + Find("Barrel").GetComponent<Rigidbody>()?.constraints + " village " + (Find("Village") != null)
-			+ " displacement " + Shader.IsKeywordEnabled("WATER_VERTEX_DISPLACEMENT_ON") + " icon " + (icon && icon.gameObject.activeSelf ? icon.rectTransform.localPosition.ToString() : "hidden");
+			+ " traffic " + (car.GetComponent<GenericTrafficVehicle>().GetIsReal() ? "real" : "impostor") + (car.gameObject.activeSelf ? "" : " off") + " at " + car.position
+			+ " driver " + (VehicleHandler.Singleton.actualVehicle ? "in" : "out") + " player at " + MainCharacter.Singleton.transform.position
+			+ " barrel " + barrel.GetComponent<Rigidbody>()?.constraints + " at " + barrel.position + " village " + (Find("Village") != null)
+			+ " displacement " + Shader.IsKeywordEnabled("WATER_VERTEX_DISPLACEMENT_ON") + " icon " + (icon && icon.gameObject.activeSelf ? icon.rectTransform.localPosition.ToString() : "hidden")
+			+ " icons " + Find("Indicators").transform.childCount + " map " + Find("MiniMap").transform.eulerAngles.z + " light " + Light();
 	}
 }

@@ -112,9 +112,17 @@ namespace UnityEngine
 				Host.Send(c, methodName, value == null ? new object[0] : new[] { value });
 		}
 
+		// As Unity's: a name holding '/' is a path up the hierarchy ("Police2/RightHand"; a leading '/' means a root).
 		public static GameObject Find(string name)
 		{
-			return Host.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+			return Host.SceneObjects().FirstOrDefault(g => Matches(g.transform, name) && g.activeInHierarchy);
+		}
+
+		static bool Matches(Transform t, string path)
+		{
+			int slash = path.LastIndexOf('/');
+			if (slash < 0) return t.name == path;
+			return t.name == path.Substring(slash + 1) && (slash == 0 ? t.parent == null : t.parent != null && Matches(t.parent, path.Substring(0, slash)));
 		}
 
 		public static GameObject CreatePrimitive(PrimitiveType type)
