@@ -90,11 +90,13 @@ public static class Program
 		WheelCollider[] wheels = car.GetComponentsInChildren<WheelCollider>();
 		Gdpr gdpr = Object.FindObjectsOfType<Gdpr>().FirstOrDefault();
 		return string.Format(CultureInfo.InvariantCulture,
-			"showroom: vehicle {0} body {1} rim {2} light {3}/{4:0.0} camera {5} doors {6} suspension {7:0.0}/{8:0.0} palettes {9:0.00}/{10:0.00} levels {11:0.00} gdpr panel {12} privacy {13} toggle {14} stored {15}",
+			"showroom: vehicle {0} body {1} rim {2} light {3}/{4:0.0} camera {5} ui {16} doors {6} {17:0} suspension {7:0.0}/{8:0.0} palettes {9:0.00}/{10:0.00} outlines {18}/{19} levels {11:0.00} gdpr panel {12} privacy {13} toggle {14} stored {15}",
 			name, Hex(body), Hex(rim), m.lightSpot.spotAngle, m.lightSpot.intensity, Camera.main.transform.localPosition,
 			CloseDoorC.open ? "open" : "closed", wheels[0].suspensionDistance, wheels[2].suspensionDistance,
 			m.colorChassis.GetComponent<CanvasGroup>().alpha, m.colorWheels.GetComponent<CanvasGroup>().alpha, m.levels.GetComponent<CanvasGroup>().alpha,
-			gdpr.panelForGdpr.activeSelf, gdpr.privacyButton.activeSelf, gdpr.personalizedToggle.isOn, PlayerPrefs.GetInt("gdpr", 100));
+			gdpr.panelForGdpr.activeSelf, gdpr.privacyButton.activeSelf, gdpr.personalizedToggle.isOn, PlayerPrefs.GetInt("gdpr", 100),
+			string.Join(",", new[] { m.hideUIGameObject, m.colorsPane, m.upWeeelsImage }.Concat(m.doorsControlImage.GetComponentsInChildren<Transform>().Select(t => t.gameObject)).Where(g => g.activeInHierarchy).Select(g => g.name)),
+			car.GetComponentInChildren<CloseDoorC>().transform.localEulerAngles.y, m.colorChassisText.GetComponent<Outline>().effectColor, m.colorWheelsText.GetComponent<Outline>().effectColor);
 	}
 
 	static string Drive(ColorCar c)
@@ -103,13 +105,16 @@ public static class Program
 		string name = car.name;
 		Material body = name.Contains("Truck") ? c.car_materials[4] : c.GetMaterialForCar(name);
 		Material rim = name.Contains("Truck") ? c.car_rims_materials[3] : c.GetMaterialForCarRim(name);
-		GameObject wheel = car.FrontLeftWheelCollider.wheelModel;
+		GameObject wheel = car.FrontLeftWheelCollider.wheelModel, door = GameObject.Find("Door");
+		CustomizerState.CustomSettings tuning = CustomizerState.findCustomSetting(car);
 		return string.Format(CultureInfo.InvariantCulture,
-			"drive: car {0} {1} body {2} rim {3} door button {4} doors {5} camber {6}/{7} suspension {8:0.0}/{9:0.0} wheel {10} texture {11} slider {12} outline {13} promoted {14} level {15}",
+			"drive: car {0} {1} body {2} rim {3} door button {4} active {16} doors {5} {17:0} camber {6}/{7} suspension {8:0.0}/{9:0.0} wheel {10} tuning {18} texture {11} slider {12} outline {13} promoted {14} level {15}",
 			RCC_Demo.selectedCarIndex, name, Hex(body), Hex(rim), c.openCarDoorUI.activeSelf, CloseDoorC.open ? "open" : "closed",
 			car.FrontLeftWheelCollider.camber, car.RearLeftWheelCollider.camber,
 			car.FrontLeftWheelCollider.GetComponent<WheelCollider>().suspensionDistance, car.RearLeftWheelCollider.GetComponent<WheelCollider>().suspensionDistance,
 			wheel ? wheel.name : "-", GameObject.Find("Skin").GetComponent<ChangeTexture>().boyMaterial.mainTexture, GameObject.Find("Slider").GetComponent<Slider>().value,
-			GameObject.Find("BlinkingText").GetComponent<Outline>().effectColor, GameObject.Find("PromotedGame") != null, LoadLevel.levelIndex);
+			GameObject.Find("BlinkingText").GetComponent<Outline>().effectColor, GameObject.Find("PromotedGame") != null, LoadLevel.levelIndex,
+			string.Join(",", c.GetComponent<ActivateCar>().cars.Where(g => g.activeSelf).Select(g => g.name)), door ? door.transform.localEulerAngles.y : 0,
+			tuning == null ? "none" : string.Format(CultureInfo.InvariantCulture, "{0} {1}/{2} {3}/{4} wheel {5}", tuning.name, tuning.frontCamberAngle, tuning.rearCamberAngle, tuning.frontSusspensionDistance, tuning.rearSusspensionDistance, tuning.changedWheelIndex));
 	}
 }

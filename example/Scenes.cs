@@ -61,7 +61,7 @@ public static class Scenes
 		manager.colorWheels = Palette("RimPalette", out manager.colorWheelsText);
 		manager.hideUIGameObject = Make("HideUI");
 		manager.doorsControlImage = Make("DoorsImage");
-		for (int i = 0; i < 3; i++) Make("DoorsImage" + i, manager.doorsControlImage.transform, false);
+		for (int i = 0; i < 3; i++) Make("DoorsImage" + i, manager.doorsControlImage.transform, i == 0);
 		manager.upWeeelsImage = Make("WheelsImage");
 		manager.colorsPane = Make("ColorsPane");
 		manager.levels = Make("Levels");
