@@ -38,6 +38,7 @@ public static class Program
 			case "click": Click(w[1], w.Skip(2).Select(v => (object)int.Parse(v)).ToArray()); break;
 			case "touch": case "untouch": Host.Touch(Collider(w[1]), Collider(w[2]), w[0] == "untouch"); break;
 			case "tune": Tune(w[1], w.Skip(2).ToArray()); break;
+			case "toggle": Toggle toggle = GameObject.Find(w[1]).GetComponent<Toggle>(); toggle.isOn = !toggle.isOn; break;
 			case "net": Application.internetReachability = w[1] == "on" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; break;
 			case "scene": Host.LoadScene(int.Parse(w[1])); break;
 			default: if (!Sandbox.Run(w)) Console.WriteLine("unknown command " + w[0]); break;
