@@ -11,8 +11,9 @@ using Object = UnityEngine.Object;
 
 public static class Program
 {
-	static void Main()
+	static void Main(string[] args)
 	{
+		if (args.Length > 0) Host.KeepPrefs(args[0]);
 		Scenes.Register();
 		Application.internetReachability = Environment.GetEnvironmentVariable("http_proxy") != null ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 		Host.LoadScene(0);

@@ -67,6 +67,8 @@ namespace UnityEngine
 			Time.frameCount = 0;
 		}
 
+		public static void KeepPrefs(string path) { PlayerPrefs.Keep(path); }
+
 		public static void Press(KeyCode key) { Input.down[key] = Time.frameCount + 1; }
 		public static void Release(KeyCode key) { Input.down.Remove(key); Input.up[key] = Time.frameCount + 1; }
 

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -129,14 +130,28 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> store = new Dictionary<string, object>();
+		static string file;
+
 		public static int GetInt(string key, int defaultValue = 0) { return store.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static void SetInt(string key, int value) { store[key] = value; }
+		public static void SetInt(string key, int value) { store[key] = value; Save(); }
 		public static float GetFloat(string key, float defaultValue = 0f) { return store.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-		public static void SetFloat(string key, float value) { store[key] = value; }
-		public static string GetString(string key, string defaultValue = "") { return store.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-		public static void SetString(string key, string value) { store[key] = value; }
-		public static bool HasKey(string key) { return store.ContainsKey(key); }
-		public static void DeleteAll() { store.Clear(); }
+		public static void SetFloat(string key, float value) { store[key] = value; Save(); }
+		public static void DeleteAll() { store.Clear(); Save(); }
+
+		// The host names a file that keeps the store between launches, as Unity does; one line a key.
+		internal static void Keep(string path)
+		{
+			file = path;
+			if (File.Exists(path))
+				foreach (string[] line in File.ReadAllLines(path).Select(l => l.Split('\t')))
+					store[line[0]] = line[1] == "int" ? int.Parse(line[2], CultureInfo.InvariantCulture) : (object)float.Parse(line[2], CultureInfo.InvariantCulture);
+		}
+
+		static void Save()
+		{
+			if (file != null)
+				File.WriteAllLines(file, store.Select(p => p.Key + "\t" + (p.Value is int ? "int" : "float") + "\t" + ((IFormattable)p.Value).ToString(null, CultureInfo.InvariantCulture)));
+		}
 	}
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
