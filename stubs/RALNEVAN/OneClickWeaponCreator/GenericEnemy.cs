@@ -71,11 +71,6 @@ namespace RALNEVAN.OneClickWeaponCreator
 			this.ResurrectExtended();
 		}
 
-		public bool GetIsDead()
-		{
-			return this.dead;
-		}
-
 		protected virtual void StartExtended()
 		{
 		}
