@@ -137,7 +137,7 @@ public static class Sandbox
 		switch (w[0])
 		{
 			case "button":
-				Transform onScreen = Object.FindObjectsOfType<Transform>().Where(t => !t.parent).Select(t => RALNEVAN.Basics.BasicFunctions.GetTransformInChildsByName(t, w[1])).FirstOrDefault(t => t);
+				Transform onScreen = Locate(w[1]);
 				if (onScreen && !onScreen.gameObject.activeInHierarchy) { System.Console.WriteLine(w[1] + " is hidden"); return true; }
 				RALNEVANCrossPlatformInputManager.PressButton(w[1]);
 				Host.Frames(1);
@@ -172,12 +172,19 @@ public static class Sandbox
 		return false;
 	}
 
-	// The components of the object at a path such as TrafficCar/Real/CarBody, inactive ones included.
-	static string Parts(string path)
+	// The object at a path such as TrafficCar/Real/CarBody, inactive ones included.
+	static Transform Locate(string path)
 	{
 		Transform t = null;
 		foreach (string name in path.Split('/'))
 			t = t ? RALNEVAN.Basics.BasicFunctions.GetTransformInChildsByName(t, name) : Object.FindObjectsOfType<Transform>().Where(r => !r.parent).Select(r => r.name == name ? r : RALNEVAN.Basics.BasicFunctions.GetTransformInChildsByName(r, name)).FirstOrDefault(r => r);
+		return t;
+	}
+
+	// The components of that object.
+	static string Parts(string path)
+	{
+		Transform t = Locate(path);
 		return path + (t.gameObject.activeInHierarchy ? "" : " (inactive)") + ": " + string.Join(", ", t.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == t.gameObject && !(c is Transform)).Select(Part));
 	}
 
