@@ -7,6 +7,6 @@ public class ActivateCar : MonoBehaviour {
 
 	void Start () {
 		// Index must be within cars; it is never clamped here.
-		cars [activatedCar].SetActive (true);
+		cars [RCC_Demo.selectedCarIndex].SetActive (true);
 	}
 }

@@ -54,12 +54,20 @@ public class DriveTests
 		Assert.Empty(Host.Errors);
 	}
 
-	[Fact]
-	public void ActivateCarActivatesTheCarAtActivatedCar()
+	static void PickInTheShowroom(int nexts)
 	{
-		ActivateCar.activatedCar = 2;
-		Play.Load(1);
+		Play.Load(0);
 		Host.Frames(1);
+		Manager manager = Play.Find<Manager>();
+		for (int i = 0; i < nexts; i++) manager.Next();
+		manager.Level1();
+		Host.Frames(2);
+	}
+
+	[Fact]
+	public void ActivateCarShowsTheCarPickedInTheShowroom()
+	{
+		PickInTheShowroom(2);
 		Assert.Equal(new[] { false, false, true, false, false }, Play.Find<ActivateCar>().cars.Select(c => c.activeSelf));
 	}
 
@@ -125,8 +133,7 @@ public class DriveTests
 	[Fact]
 	public void FTogglesTheDoorsOnlyWhileThePlayerTouchesThem()
 	{
-		ActivateCar.activatedCar = 0;
-		Play.Load(1);
+		PickInTheShowroom(4);
 		Host.Frames(10);
 		Collider player = GameObject.Find("Player").GetComponent<Collider>(), door = GameObject.Find("Door").GetComponent<Collider>();
 		Play.Tap(KeyCode.F);
