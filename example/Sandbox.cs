@@ -217,6 +217,6 @@ public static class Sandbox
 			+ " driver " + (VehicleHandler.Singleton.actualVehicle ? "in" : "out") + " player at " + MainCharacter.Singleton.transform.position
 			+ " barrel " + barrel.GetComponent<Rigidbody>()?.constraints + " at " + barrel.position + " village " + (Find("Village") != null)
 			+ " displacement " + Shader.IsKeywordEnabled("WATER_VERTEX_DISPLACEMENT_ON") + " icon " + (icon && icon.gameObject.activeSelf ? icon.rectTransform.localPosition.ToString() : "hidden")
-			+ " icons " + Find("Indicators").transform.childCount + " map " + Find("MiniMap").transform.eulerAngles.z + " light " + Light();
+			+ " icons " + string.Join(",", Find("MiniMap").GetComponent<MiniMapHandler>().indicatorList.Select(i => i.name)) + " map " + Find("MiniMap").transform.eulerAngles.z + " light " + Light();
 	}
 }

@@ -57,16 +57,18 @@ public class SandboxWorldTests
 		Host.Frames(2);
 		MiniMapHandler map = Play.Find<MiniMapHandler>();
 		GameObject landmark = GameObject.Find("Landmark");
-		Image icon = landmark.GetComponent<MiniMapIndicator>().Indicator;
+		MiniMapIndicator indicator = landmark.GetComponent<MiniMapIndicator>();
+		Image icon = indicator.Indicator;
 		Assert.Equal(map.IndicatorsHandler.ActualRect, icon.transform.parent);
 		Assert.Equal(new Vector3(0, 44.5f, 0), icon.rectTransform.localPosition);
+		Object.Destroy(landmark);
+		Host.Frames(1);
+		Assert.True(icon == null);
+		Assert.DoesNotContain(indicator, map.indicatorList);
 		Camera.main.transform.rotation = Quaternion.Euler(0, 90, 0);
 		Host.Frames(1);
 		Assert.Equal(Camera.main.transform, map.playerTransform);
 		Assert.Equal(90, map.transform.eulerAngles.z, 3);
-		Object.Destroy(landmark);
-		Host.Frames(1);
-		Assert.True(icon == null);
 	}
 
 	[Fact]

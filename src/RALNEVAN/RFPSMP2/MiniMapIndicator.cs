@@ -85,6 +85,10 @@ namespace RALNEVAN.RFPSMP2
             {
                 Destroy(this.indicatorImage.gameObject);
             }
+            if (this.miniMapHandler)
+            {
+                this.miniMapHandler.RemoveIndicator(this);
+            }
         }
 
         public void ShowIndicator()
