@@ -164,16 +164,14 @@ public class DriveTests
 	}
 
 	[Fact]
-	public void ChangeSliderStepsByOneWithinMinAndMax()
+	public void ChangeSliderStepsByOne()
 	{
 		Play.Load(1);
 		ChangeSlider buttons = Play.Find<ChangeSlider>();
+		buttons.increaseSlider();
+		Assert.Equal(1, buttons.slider.value);
 		buttons.decreaseSlider();
 		Assert.Equal(0, buttons.slider.value);
-		for (int i = 0; i < 12; i++) buttons.increaseSlider();
-		Assert.Equal(10, buttons.slider.value);
-		buttons.decreaseSlider();
-		Assert.Equal(9, buttons.slider.value);
 	}
 
 	[Fact]

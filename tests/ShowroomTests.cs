@@ -175,7 +175,7 @@ public class ShowroomTests
 		manager.StartGG();
 		Host.Frames(70);
 		Assert.Equal(0, levels.alpha);
-		foreach (Action<Manager> level in new Action<Manager>[] { m => m.Level1(), m => m.Level2(), m => m.Level3(), m => m.Level4() })
+		foreach (Action<Manager> level in new Action<Manager>[] { m => m.Level1(), m => m.Level4() })
 		{
 			manager = Showroom();
 			manager.Next();

@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal static List<Object> destroyQueue = new List<Object>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static Dictionary<int, Action> scenes = new Dictionary<int, Action>();
-		internal static Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static int building;
 		internal static int pendingScene = -1;
@@ -40,12 +39,11 @@ namespace UnityEngine
 			Build(scenes[buildIndex]);
 		}
 
-		// Takes an object out of the scene as an asset; Resources.LoadAsync finds it by name.
+		// Takes an object out of the scene as an asset.
 		public static GameObject Prefab(GameObject go)
 		{
 			go.asset = true;
 			Sync(go);
-			prefabs[go.name] = go;
 			return go;
 		}
 
@@ -54,7 +52,6 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in all.ToArray()) DestroyNow(g);
 			all.Clear();
-			prefabs.Clear();
 			coroutines.Clear();
 			destroyQueue.Clear();
 			Errors.Clear();

@@ -97,7 +97,6 @@ namespace UnityEngine
 		public Collision(Collider other) { collider = other; }
 		public Collider collider { get; }
 		public Transform transform { get { return collider.transform; } }
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public static class Physics
@@ -173,13 +172,11 @@ namespace UnityEngine
 
 	public class ResourceRequest : AsyncOperation
 	{
-		internal string path;
-		public Object asset { get { return isDone && Host.prefabs.TryGetValue(path, out GameObject go) ? go : null; } }
 	}
 
 	public static class Resources
 	{
-		public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { path = path, readyFrame = Time.frameCount + 1 }; }
+		public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { readyFrame = Time.frameCount + 1 }; }
 	}
 
 	// A real HTTP GET; HttpClient honours http_proxy. Each request has its own client, which reads HttpClient.DefaultProxy as it is then.

@@ -12,9 +12,6 @@ namespace RALNEVAN.RFPSMP2
 		/// </summary>
 		public float probabilityToBeARunner = 0.0f;
 
-		[HideInInspector]
-		public bool insideVehicle = false;
-
 		void Start()
 		{
 			this.StartExtended();
@@ -25,7 +22,6 @@ namespace RALNEVAN.RFPSMP2
 		/// </summary>
 		public void SetInsideVehicle(bool s, string zone)
 		{
-			this.insideVehicle = s;
 			this.SetInsideVehicleExtended(s, zone);
 
 			if (VehicleHandler.Singleton && (s || VehicleHandler.Singleton.actualVehicle == this))
