@@ -69,11 +69,11 @@ public class ColorCar : MonoBehaviour
             car_materials[5].SetColor("_Color", Color.Lerp(car_materials[5].color, colorChanged, t));
             car_materials[6].SetColor("_Color", Color.Lerp(car_materials[6].color, colorChanged, t));
         }
-        else if (isColorChanged && CanColor(activeObject.transform.name))
+        else if (isColorChanged && CanColor(activeObject.transform.name) && GetMaterialForCar(activeObject.transform.name) != null)
         {
             float t = Mathf.PingPong(Time.time, 100) / 100;
             GetMaterialForCar(activeObject.transform.name).SetColor("_Color", Color.Lerp(GetMaterialForCar(activeObject.transform.name).color, colorChanged, t));
-        } else if (CanColor(activeObject.transform.name) && colorChanged == GetMaterialForCar(activeObject.transform.name).color)
+        } else if (CanColor(activeObject.transform.name) && GetMaterialForCar(activeObject.transform.name) != null && colorChanged == GetMaterialForCar(activeObject.transform.name).color)
         {
             print("DISABLE COLORING");
             isColorChanged = false;
@@ -88,7 +88,8 @@ public class ColorCar : MonoBehaviour
 
     /// <summary>
     /// Saves the index before applying it, so an index with no branch is still stored but changes
-    /// nothing. Trucks take 0 to 5 on rim slots 3 and 4; other cars take 0 to 8.
+    /// nothing. Trucks take 0 to 5 on rim slots 3 and 4; other cars take 0 to 8 on the material
+    /// GetMaterialForCarRim gives them, and none without one.
     /// </summary>
     public void carRimColor(int index)
     {
@@ -134,7 +135,7 @@ public class ColorCar : MonoBehaviour
             }
             
         }
-        else
+        else if (GetMaterialForCarRim(activeObject.transform.name) != null)
         {
             if (index == 0)
             {
@@ -362,7 +363,7 @@ public class ColorCar : MonoBehaviour
 
     public bool isWithShaderColorCode(int ind)
     {
-        if (activeObjectIdx >=0 && activeObjectIdx <=2)
+        if (ind >=0 && ind <=2)
         {
             return true;
         }

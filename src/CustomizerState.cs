@@ -108,8 +108,8 @@ public class CustomizerState : MonoBehaviour
 
     public static void setSettingsToCar(RCC_CarControllerV3 car)
     {
-        // Applies the saved keys to the car first, then overwrites those keys with the entry's
-        // values.
+        // Applies the saved keys to the car and its entry first, then writes the entry's values
+        // back to those keys, so saved tuning outlives a new entry.
         initSettingsToCar(car);
         CustomSettings set = findCustomSetting(car);
         if(set != null)
@@ -148,25 +148,29 @@ public class CustomizerState : MonoBehaviour
         int changedWheelIndex = PlayerPrefs.GetInt("changedWheelIndex", 0);
 
         CustomSettings set = findCustomSetting(car);
-        // Values come from PlayerPrefs, not the entry; the entry only gates whether anything is
-        // applied.
+        // Values come from PlayerPrefs, not the entry; the entry gates whether anything is applied
+        // and takes the suspensions and cambers applied.
         if (set != null)
         {
             if (frontSusspensionDistance2 != -1)
             {
                 RCC_Customization.SetFrontSuspensionsDistances(car, frontSusspensionDistance2);
+                set.frontSusspensionDistance = frontSusspensionDistance2;
             }
             if (rearSusspensionDistance2 != -1)
             {
                 RCC_Customization.SetRearSuspensionsDistances(car, rearSusspensionDistance2);
+                set.rearSusspensionDistance = rearSusspensionDistance2;
             }
             if (frontCamberAngle2 != -1)
             {
                 RCC_Customization.SetFrontCambers(car, frontCamberAngle2);
+                set.frontCamberAngle = frontCamberAngle2;
             }
             if (rearCamberAngle2 != -1)
             {
                 RCC_Customization.SetRearCambers(car, rearCamberAngle2);
+                set.rearCamberAngle = rearCamberAngle2;
             }
             if (changedWheelIndex != 0)
             {

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 public class LocalGdpr : MonoBehaviour
@@ -22,13 +23,13 @@ public class LocalGdpr : MonoBehaviour
                     {
                         locale = androidJavaObject.Call<string>("getLanguage") + "_" + androidJavaObject.Call<string>("getCountry");
                        
-                        // Substring match against free text, so a two-letter code also matches
-                        // inside country names or other codes.
-                        if (locales.ToLower().Contains(androidJavaObject.Call<string>("getCountry").ToLower()))
+                        // Whole-word match against the list, so a code never matches inside a
+                        // country name or another code, and an empty country matches nothing.
+                        if (Array.IndexOf(locales.ToLower().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries), androidJavaObject.Call<string>("getCountry").ToLower()) >= 0)
                         {
                             // Country codes are lowercased on both sides, so the match ignores
                             // case.
-                            foundLocale = new GdprCountry(androidJavaObject.Call<string>("getCountry").ToLower(),true,specialLocales.ToLower().Contains(androidJavaObject.Call<string>("getCountry").ToLower()));
+                            foundLocale = new GdprCountry(androidJavaObject.Call<string>("getCountry").ToLower(),true,Array.IndexOf(specialLocales.ToLower().Split(' '), androidJavaObject.Call<string>("getCountry").ToLower()) >= 0);
                         }else { foundLocale = new GdprCountry(androidJavaObject.Call<string>("getCountry").ToLower(),false,false); }
                     }
                     else
@@ -42,10 +43,10 @@ public class LocalGdpr : MonoBehaviour
         return foundLocale;
     }
     /// <summary>
-    /// Mixes names, two- and three-letter codes and numeric codes; any matching substring counts as
-    /// a listed country.
+    /// Mixes names, two- and three-letter codes and numeric codes; any word of it counts as a listed
+    /// country.
     /// </summary>
-    public static string locales = "\t\tAustria  Belgium\tBulgaria Croatia Cyprus Czech Republic Denmark Estonia Finland France Germany Greece Hungary Iceland Ireland Italy Latvia  Liechtenstein Lithuania Luxembourg Malta Netherlands\t Norway Poland Portugal\tRomania Slovakia Slovenia Spain\t Sweden\t Acceded Switzerland United Kingdom 352 438 578 756  IS LI NO CH ISL LIE NOR CHE AUT   BEL   BGR   HRV   CYP   CZE   DNK   EST   FIN   FRA   DEU   GRC   HUN   IRL   ITA   LVA   LTU   LUX   MLT   NLD   POL   PRT   ROU   SVK   SVN   ESP   SWE   GBRAT   BE BG HR    CY   CZ   DK   EE   FI   FR   DE   GR   HU   IE   IT   LV   LT   LU   MT   NL   PL   PT   RO   SK   SI   ES   SE   GB   040   056   100   191   196   203   208   233   246   250   276   300   348   372   380   428   440   442   470   528   616   620   642   703   705   724   752   826 ";
+    public static string locales = "\t\tAustria  Belgium\tBulgaria Croatia Cyprus Czech Republic Denmark Estonia Finland France Germany Greece Hungary Iceland Ireland Italy Latvia  Liechtenstein Lithuania Luxembourg Malta Netherlands\t Norway Poland Portugal\tRomania Slovakia Slovenia Spain\t Sweden\t Acceded Switzerland United Kingdom 352 438 578 756  IS LI NO CH ISL LIE NOR CHE AUT   BEL   BGR   HRV   CYP   CZE   DNK   EST   FIN   FRA   DEU   GRC   HUN   IRL   ITA   LVA   LTU   LUX   MLT   NLD   POL   PRT   ROU   SVK   SVN   ESP   SWE   GBR   AT   BE BG HR    CY   CZ   DK   EE   FI   FR   DE   GR   HU   IE   IT   LV   LT   LU   MT   NL   PL   PT   RO   SK   SI   ES   SE   GB   040   056   100   191   196   203   208   233   246   250   276   300   348   372   380   428   440   442   470   528   616   620   642   703   705   724   752   826 ";
     /// <summary>
     /// A subset of locales; a match here shows the panel before the online check.
     /// </summary>

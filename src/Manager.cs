@@ -82,16 +82,15 @@ public class Manager : MonoBehaviour {
 
         }
 
-        // GetInt returns 0 for a missing key, so a stored 0 is indistinguishable from no save and
-        // gets replaced by 2; the first palette entry therefore never survives a restart.
-        if (PlayerPrefs.GetInt("car") == 0)
+        // A missing key reads as -1 and gets 2; a stored index, 0 included, is kept.
+        if (PlayerPrefs.GetInt("car", -1) == -1)
         {
             PlayerPrefs.SetInt("car",2);
         }
 
 
-        // Same missing-key rule as "car": a saved rim index of 0 is reset to 1 on every start.
-        if (PlayerPrefs.GetInt("rim") == 0)
+        // Same missing-key rule as "car": no saved rim index gives 1.
+        if (PlayerPrefs.GetInt("rim", -1) == -1)
         {
 
             PlayerPrefs.SetInt("rim", 1);
@@ -307,16 +306,16 @@ public class Manager : MonoBehaviour {
             car_materials[5].SetColor("_Color", Color.Lerp(car_materials[5].color, colorChanged, t));
             car_materials[6].SetColor("_Color", Color.Lerp(car_materials[6].color, colorChanged, t));
         }
-        else if (isColorChanged && CanColor(activeObject.transform.name))
+        else if (isColorChanged && CanColor(activeObject.transform.name) && GetMaterialForCar(activeObject.transform.name) != null)
         {
             float t = Mathf.PingPong(Time.time, 100) / 100f;
 
-            // GetMaterialForCar may return null for names CanColor accepts but it does not map,
-            // such as "Maz" or "PBR".
+            // GetMaterialForCar returns null for names CanColor accepts but it does not map, such
+            // as "Maz" or "PBR"; those are left unpainted.
             GetMaterialForCar(activeObject.transform.name).SetColor("_Color", Color.Lerp(GetMaterialForCar(activeObject.transform.name).color, colorChanged, t));
         }else
         {
-            if (CanColor(activeObject.transform.name))
+            if (CanColor(activeObject.transform.name) && GetMaterialForCar(activeObject.transform.name) != null)
             {
                 // Blending stops only when the material colour equals colorChanged exactly, which
                 // ends the per-frame lerp for non-Truck vehicles.
@@ -495,10 +494,14 @@ public class Manager : MonoBehaviour {
         {
 
             PlayerPrefs.SetInt("rim", index);
+            // The index is kept, but a name GetMaterialForCarRim has no entry for has no rims to
+            // paint.
+            if (GetMaterialForCarRim(activeObject.transform.name) == null)
+            {
+                return;
+            }
             if (index == 0)
             {
-                // Throws when GetMaterialForCarRim has no entry for the active name and returns
-                // null.
                 GetMaterialForCarRim(activeObject.transform.name).color = Color.blue;
 
             }

@@ -59,11 +59,15 @@ public class ConsentTests : IDisposable
 	[InlineData("de-CH", true, true)]
 	[InlineData("de-DE", true, false)]
 	[InlineData("ja-JP", false, false)]
+	[InlineData("en-US", false, false)]
+	[InlineData("en-IE", true, false)]
+	[InlineData("de-AT", true, false)]
+	[InlineData("en", false, false)]
 	public void LocaleCheckAnswersFromTheDeviceLocale(string locale, bool available, bool special)
 	{
 		CultureInfo.CurrentCulture = new CultureInfo(locale);
 		LocalGdpr.GdprCountry country = LocalGdpr.GetLocaleCodeAvailability();
-		Assert.Equal(locale.Substring(3).ToLower(), country.code);
+		Assert.Equal(locale.Length > 3 ? locale.Substring(3).ToLower() : "", country.code);
 		Assert.Equal(available, country.available);
 		Assert.Equal(special, country.isSpecial);
 	}

@@ -6,10 +6,11 @@ using Xunit;
 
 public class DriveTests
 {
-	static ColorCar Drive(int car, int savedBody, int savedRims)
+	static ColorCar Drive(int car, int savedBody, int savedRims, string name = null)
 	{
 		RCC_Demo.selectedCarIndex = car;
 		Play.Load(1);
+		if (name != null) Play.Find<RCC_Demo>().selectableVehicles[car].name = name;
 		PlayerPrefs.SetInt("car", savedBody);
 		PlayerPrefs.SetInt("rim", savedRims);
 		Host.Frames(600);
@@ -50,6 +51,9 @@ public class DriveTests
 		Assert.True(colors.openCarDoorUI.activeSelf);
 		colors = Drive(3, 3, 5);
 		Assert.All(colors.car_materials.Concat(colors.car_rims_materials), m => Assert.Equal(Color.white, m.color));
+		Assert.False(colors.openCarDoorUI.activeSelf);
+		Assert.Empty(Host.Errors);
+		colors = Drive(3, 3, 5, "Sport_atv");
 		Assert.False(colors.openCarDoorUI.activeSelf);
 		Assert.Empty(Host.Errors);
 	}
@@ -110,7 +114,11 @@ public class DriveTests
 		Assert.Equal(new[] { 0.5f, 0.5f, 0.6f, 0.6f }, Wheels(car).Select(w => w.GetComponent<WheelCollider>().suspensionDistance));
 		Assert.All(Wheels(car), w => Assert.Equal("Wheel2(Clone)", w.wheelModel.name));
 		Assert.NotSame(fitted, car.FrontLeftWheelCollider.wheelModel);
-		Assert.Equal(3f, PlayerPrefs.GetFloat("frontCamberAngle"));
+		Assert.Equal(9f, PlayerPrefs.GetFloat("frontCamberAngle"));
+		CustomizerState.customs.Clear();
+		CustomizerState.Init();
+		CustomizerState.setSettingsToCar(car);
+		Assert.Equal((9f, 4f, 0.5f, 0.6f), (PlayerPrefs.GetFloat("frontCamberAngle"), PlayerPrefs.GetFloat("rearCamberAngle"), PlayerPrefs.GetFloat("frontSusspensionDistance"), PlayerPrefs.GetFloat("rearSusspensionDistance")));
 	}
 
 	[Fact]

@@ -6,9 +6,10 @@ using Xunit;
 
 public class ShowroomTests
 {
-	static Manager Showroom()
+	static Manager Showroom(string firstVehicle = null)
 	{
 		Play.Load(0);
+		if (firstVehicle != null) Play.Find<Manager>().objects[0].name = firstVehicle;
 		Host.Frames(1);
 		return Play.Find<Manager>();
 	}
@@ -75,16 +76,19 @@ public class ShowroomTests
 		Host.Frames(900);
 		Assert.Equal(new[] { "00635F", "00635F", "00635F" }, Hexes(manager.car_materials, 4, 5, 6));
 		Assert.Empty(Host.Errors);
+		Showroom("PBR").carColor(3);
+		Host.Frames(2);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
-	public void StartRepaintsTheSavedColoursReadingAStoredZeroAsTwoForTheBodyAndOneForTheRims()
+	public void StartRepaintsTheSavedColoursAndPaintsTwoForTheBodyAndOneForTheRimsWhenNoneIsSaved()
 	{
-		foreach ((int car, int rim, string body, string rims) in new[] { (6, 4, "4B0043", "000000"), (0, 0, "5C6200", "00FF00") })
+		foreach ((int car, int rim, string body, string rims) in new[] { (6, 4, "4B0043", "000000"), (0, 0, "0000FF", "0000FF"), (-1, -1, "5C6200", "00FF00") })
 		{
 			Play.Load(0);
-			PlayerPrefs.SetInt("car", car);
-			PlayerPrefs.SetInt("rim", rim);
+			if (car >= 0) PlayerPrefs.SetInt("car", car);
+			if (rim >= 0) PlayerPrefs.SetInt("rim", rim);
 			Host.Frames(600);
 			Manager manager = Play.Find<Manager>();
 			Assert.Equal(new[] { body, rims }, Hexes(manager.car_materials, 0).Concat(Hexes(manager.car_rims_materials, 0)));
@@ -108,6 +112,8 @@ public class ShowroomTests
 		Assert.Equal(new[] { "00FFF4", "00FFF4" }, Hexes(manager.car_rims_materials, 6, 7));
 		Assert.Equal(7, PlayerPrefs.GetInt("rim"));
 		Assert.Empty(Host.Errors);
+		Showroom("PBR").carRimColor(4);
+		Assert.Equal(4, PlayerPrefs.GetInt("rim"));
 	}
 
 	[Fact]
