@@ -35,6 +35,7 @@ namespace RALNEVAN.RFPSMP2
             // that have to survive a scene lacking a minimap.
             if (!this.miniMapHandler)
             {
+                Destroy(newImageGameObject);
                 Destroy(this.gameObject);
                 return;
             }

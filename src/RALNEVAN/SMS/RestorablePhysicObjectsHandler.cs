@@ -48,6 +48,7 @@ namespace RALNEVAN.SMS
                 {
                     toBeRestoredPhysicObjectsList[i].Restore();
                     toBeRestoredPhysicObjectsList.RemoveAt(i);
+                    i--;
                 }
             }
         }
