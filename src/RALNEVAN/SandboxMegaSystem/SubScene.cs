@@ -61,7 +61,7 @@ namespace RALNEVAN.SandboxMegaSystem
 					if (this.lastResourceRequest.isDone)
 					{
 						// Instantiates the referenced prefab, not the loaded asset.
-						this.lastInstacie = (GameObject)Instantiate(subScenePrefab, this.transform.position, this.transform.rotation);
+						this.lastInstacie = Instantiate(subScenePrefab, this.transform.position, this.transform.rotation);
 						this.lastInstacie.name = subScenePrefab.name;
 						this.lastInstacie.transform.parent = this.transform;
 						this.loadingState = LoadingState.loaded;
