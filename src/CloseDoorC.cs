@@ -45,10 +45,10 @@ public class CloseDoorC : MonoBehaviour
         {
             if (open)
             {
-                Quaternion closeDoor2 = Quaternion.Euler(DoorOpenAngle_x, DoorOpenAngle_y, DoorOpenAngle_z);
+                Quaternion openDoor = Quaternion.Euler(DoorOpenAngle_x, DoorOpenAngle_y, DoorOpenAngle_z);
                 // Slerp from the current rotation eases: about 2 × deltaTime of the remaining
                 // angle per frame, e.g. 3% at 60 fps.
-                transform.localRotation = Quaternion.Slerp(transform.localRotation, closeDoor2, Time.deltaTime * smooth);
+                transform.localRotation = Quaternion.Slerp(transform.localRotation, openDoor, Time.deltaTime * smooth);
             }
             if (!open)
             {
