@@ -24,10 +24,10 @@ namespace RALNEVAN.RFPSMP2
 		{
 			if (!singleton)
 			{
-				MiniMapHandler[] analyzerArray = FindObjectsOfType<MiniMapHandler>();
-				if (analyzerArray.Length == 1)
+				MiniMapHandler[] handlerArray = FindObjectsOfType<MiniMapHandler>();
+				if (handlerArray.Length == 1)
 				{
-					singleton = analyzerArray[0];
+					singleton = handlerArray[0];
 				}
 			}
 
